@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public static class AndroidTV { 
+    /// <summary>
+    /// Asks the UI mode service for its current mode type and compares it with the television
+    /// constant. Everything goes through the JNI bridge, so this only makes sense on an Android
+    /// device.
+    /// </summary>
+    public static bool IsCurrentPlatform() {
+
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass contextClass = new AndroidJavaClass("android.content.Context");
+
+        AndroidJavaObject uiModeService = contextClass.GetStatic<AndroidJavaObject>("UI_MODE_SERVICE");
+        AndroidJavaObject systemService = currentActivity.Call<AndroidJavaObject>("getSystemService", uiModeService);
+        int uiMode = systemService.Call<int>("getCurrentModeType");
+
+        AndroidJavaClass configurationClass = new AndroidJavaClass("android.content.res.Configuration");
+        int uiModeType = configurationClass.GetStatic<int>("UI_MODE_TYPE_TELEVISION");
+
+        if (uiMode == uiModeType) {
+            return true;
+        }
+
+        return false;
+
+    }
+}
