@@ -1,0 +1,8 @@
+// Stand-in for the engine's AudioClip: a named placeholder with no samples.
+namespace UnityEngine {
+	public class AudioClip : Object {
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) {
+			return new AudioClip { name = name };
+		}
+	}
+}

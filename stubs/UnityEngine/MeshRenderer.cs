@@ -1,0 +1,5 @@
+// Stand-in for the engine's MeshRenderer: placeholder art, a renderer with no mesh.
+namespace UnityEngine {
+	public class MeshRenderer : Renderer {
+	}
+}

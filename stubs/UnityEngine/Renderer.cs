@@ -1,0 +1,13 @@
+// Stand-in for the engine's Renderer: nothing is drawn, the flags and the material are kept.
+namespace UnityEngine {
+	public class Renderer : Component {
+		public bool enabled = true;
+		public Material sharedMaterial;
+		public int sortingOrder;
+
+		public Material material {
+			get { return sharedMaterial; }
+			set { sharedMaterial = value; }
+		}
+	}
+}

@@ -1,0 +1,6 @@
+// Stand-in for the engine's TextAlignment.
+namespace UnityEngine {
+	public enum TextAlignment {
+		Left, Center, Right
+	}
+}

@@ -1,0 +1,6 @@
+// Stand-in for the engine's TextAnchor.
+namespace UnityEngine {
+	public enum TextAnchor {
+		UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight
+	}
+}

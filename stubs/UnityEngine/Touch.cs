@@ -1,0 +1,8 @@
+// Stand-in for the engine's Touch: one finger on the screen.
+namespace UnityEngine {
+	public struct Touch {
+		public int fingerId;
+		public Vector2 position;
+		public TouchPhase phase;
+	}
+}

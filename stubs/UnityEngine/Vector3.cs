@@ -1,0 +1,83 @@
+// Stand-in for the engine's Vector3.
+using System;
+
+namespace UnityEngine {
+	public struct Vector3 {
+		public float x;
+		public float y;
+		public float z;
+
+		public Vector3(float x, float y, float z) {
+			this.x = x;
+			this.y = y;
+			this.z = z;
+		}
+
+		public Vector3(float x, float y) : this(x, y, 0f) {
+		}
+
+		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
+		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
+		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
+		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
+		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
+
+		public float magnitude {
+			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
+		}
+
+		public Vector3 normalized {
+			get {
+				float length = magnitude;
+				return length > 1e-5f ? this / length : zero;
+			}
+		}
+
+		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
+		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
+		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
+
+		public static float Dot(Vector3 a, Vector3 b) {
+			return a.x * b.x + a.y * b.y + a.z * b.z;
+		}
+
+		public static float Distance(Vector3 a, Vector3 b) {
+			return (a - b).magnitude;
+		}
+
+		public static Vector3 Scale(Vector3 a, Vector3 b) {
+			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+		}
+
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
+			t = Mathf.Clamp01(t);
+			return a + (b - a) * t;
+		}
+
+		/// <summary>
+		/// Turns the direction about the origin and blends the length, as the engine does.
+		/// </summary>
+		public static Vector3 Slerp(Vector3 a, Vector3 b, float t) {
+			t = Mathf.Clamp01(t);
+			float lengthA = a.magnitude;
+			float lengthB = b.magnitude;
+			if (lengthA < 1e-5f || lengthB < 1e-5f) {
+				return Lerp(a, b, t);
+			}
+			float angle = (float)Math.Acos(Mathf.Clamp(Dot(a / lengthA, b / lengthB), -1f, 1f));
+			float sin = (float)Math.Sin(angle);
+			if (sin < 1e-5f) {
+				return Lerp(a, b, t);
+			}
+			Vector3 direction = a / lengthA * (float)(Math.Sin((1f - t) * angle) / sin) + b / lengthB * (float)(Math.Sin(t * angle) / sin);
+			return direction * (lengthA + (lengthB - lengthA) * t);
+		}
+
+		public override string ToString() {
+			return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
+		}
+	}
+}
