@@ -77,13 +77,13 @@ public class SA_AmazonBillingManager : AMN_Singleton<SA_AmazonBillingManager> {
 	private void OnPurchaseSuccessful(AmazonReceipt rec) {
 		AMN_PurchaseResult r = new AMN_PurchaseResult(new SA_AmazonReceipt(rec));
 		OnPurchaseReceived(r);
-		dispatch(PURCHASE_RECEIVED, receipt);
+		dispatch(PURCHASE_RECEIVED, r);
 	}
 
 	private void OnPurchaseFailed(string reason) {
 		AMN_PurchaseResult r = new AMN_PurchaseResult(reason);
 		OnPurchaseReceived(r);
-		dispatch(PURCHASE_RECEIVED, receipt);
+		dispatch(PURCHASE_RECEIVED, r);
 	}
 
 	/// <summary>

@@ -107,10 +107,10 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Calls the named method, with or without the value, on every behaviour of this object.
+		/// Calls the named method, with or without the value, on every behaviour of an active object.
 		/// </summary>
 		public void SendMessage(string methodName, object value = null) {
-			foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>()) {
+			foreach (MonoBehaviour behaviour in activeInHierarchy ? GetComponents<MonoBehaviour>() : new MonoBehaviour[0]) {
 				MethodInfo method = PlayerLoop.FindMethod(behaviour.GetType(), methodName);
 				if (method != null) {
 					PlayerLoop.Call(behaviour, method, method.GetParameters().Length == 0 ? null : new object[] { value });

@@ -11,8 +11,9 @@ namespace UnityEngine {
 	/// <summary>
 	/// A prefab file is one object: {"name", "active", "pos", "scale", "layer", "components": [{"type",
 	/// field: value…}], "children": […]}. A string for a field of object type is a path inside the
-	/// prefab ("" is its root), an array of numbers is a vector or a colour, and a list of {"target",
-	/// "method"} builds delegates for the method of the component on the target that has it.
+	/// prefab ("" is its root), an array of numbers is a vector or a colour, an object fills a plain
+	/// class, and a list of {"target", "method"} builds delegates for the method of the component on
+	/// the target that has it.
 	/// </summary>
 	public static class Resources {
 		private const BindingFlags INSTANCE = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -104,6 +105,13 @@ namespace UnityEngine {
 			if (typeof(Object).IsAssignableFrom(type)) {
 				GameObject obj = Find(root, value.GetString());
 				return type == typeof(GameObject) ? obj : (object)obj.GetComponent(type);
+			}
+			if (value.ValueKind == JsonValueKind.Object) {
+				object obj = Activator.CreateInstance(type);
+				foreach (JsonProperty property in value.EnumerateObject()) {
+					SetMember(obj, property.Name, property.Value, root);
+				}
+				return obj;
 			}
 			if (value.ValueKind == JsonValueKind.Array && (type.IsArray || type.IsGenericType)) {
 				Type elementType = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];

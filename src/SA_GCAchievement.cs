@@ -1,0 +1,2 @@
+public class SA_GCAchievement {
+}
