@@ -7,7 +7,7 @@ public static class GameObjectExtension {
     /// Depth-first search. A direct child's name is checked before its subtree, the first match in
     /// child order wins, and null means no match.
     /// </summary>
-    public static GameObject FindChild(this GameObject obj, string name, bool recursive) {
+    public static GameObject FindChild(this GameObject obj, string name, bool recursive = true) {
 
         GameObject child = null;
 

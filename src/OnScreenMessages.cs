@@ -28,8 +28,17 @@ public class OnScreenMessages : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// Makes each slot's shadow and label, fainter down the list.
+    /// </summary>
     void Awake() {
-
+        Instance = this;
+        float alpha = 1.0f;
+        for (int i = 0; i < NUM_MESSAGES; ++i) {
+            m_dropShadows[i] = AddLabel(i * LABEL_OFFSET_INCREMENT_Y, SHADOW_COLOUR, alpha, SHADOW_OFFSET, 0.0f);
+            m_labels[i] = AddLabel(i * LABEL_OFFSET_INCREMENT_Y, TEXT_COLOUR, alpha, 0.0f, 1.0f);
+            alpha *= LABEL_ALPHA_DROPOFF;
+        }
     }
 
     /// <summary>
