@@ -7,6 +7,9 @@ using UnityEngine;
 
 public static class Program {
 	private const float FRAME_TIME = 1.0f / 60.0f;
+	private const float UI_HALF_WIDTH = 640.0f;			// The UI prefab is laid out for 1280 x 720, centred
+	private const float UI_HALF_HEIGHT = 360.0f;
+	private const float AHEAD_DISTANCE = 40.0f;			// How far ahead of the car the standing obstacles are listed
 
 	private static bool s_quit;
 	private static MainController s_mainController;
@@ -90,16 +93,18 @@ public static class Program {
 	private static void PrintScreen() {
 		foreach (UIPanel panel in UnityEngine.Object.FindObjectsOfType<UIPanel>().Where(p => p.finalAlpha > 0.01f)) {
 			Console.WriteLine("[panel] " + panel.name);
-			foreach (UIWidget widget in panel.GetComponentsInChildren<UIWidget>().Where(w => w.enabled && w.finalAlpha > 0.01f && Panel(w.transform) == panel)) {
-				if (widget is UILabel) {
-					Console.WriteLine("  label " + widget.name + ": " + ((UILabel)widget).text);
+			foreach (UIWidget widget in panel.GetComponentsInChildren<UIWidget>().Where(w => Visible(w) && Panel(w.transform) == panel)) {
+				UILabel label = widget as UILabel;
+				if (label != null) {
+					Console.WriteLine("  label " + widget.name + ": " + label.text + (label.fontSize > 0 ? " (size " + label.fontSize + ")" : ""));
 				} else {
 					string kind = widget.GetComponent<UIButton>() != null ? "button " : "sprite ";
-					Console.WriteLine("  " + kind + widget.name + (UICamera.selectedObject == widget.gameObject ? " *" : ""));
+					float scale = widget.transform.localScale.x;
+					Console.WriteLine("  " + kind + widget.name + (UICamera.selectedObject == widget.gameObject ? " *" : "") + (scale != 1.0f ? " (scale " + scale.ToString("F2", CultureInfo.InvariantCulture) + ")" : ""));
 				}
 			}
 		}
-		foreach (string message in UnityEngine.Object.FindObjectsOfType<GUIText>().Where(t => t.enabled && t.text != "").Select(t => t.text).Distinct()) {
+		foreach (string message in UnityEngine.Object.FindObjectsOfType<GUIText>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text)).Select(t => t.text).Distinct()) {
 			Console.WriteLine("[message] " + message);
 		}
 
@@ -112,13 +117,19 @@ public static class Program {
 
 		Transform car = s_mainController.PlayerController.transform;
 		Camera camera = Camera.main;
-		Obstacle ahead = UnityEngine.Object.FindObjectsOfType<Obstacle>().Where(o => !o.Exploded && Local(car, o.transform).z > 0f).OrderBy(o => Local(car, o.transform).z).FirstOrDefault();
+		IEnumerable<string> ahead = UnityEngine.Object.FindObjectsOfType<Obstacle>().Where(o => o.GetComponent<Renderer>().enabled).Select(o => Local(car, o.transform)).Where(p => p.z > 0.0f && p.z < AHEAD_DISTANCE).OrderBy(p => p.z)
+			.Select(p => string.Format(CultureInfo.InvariantCulture, "{0:F1} {1:F1}", p.x, p.z));
 		Dictionary<string, int> shownRenderers = UnityEngine.Object.FindObjectsOfType<MeshRenderer>().Where(r => r.enabled).GroupBy(r => Root(r.transform).gameObject.PreClonedName()).ToDictionary(g => g.Key, g => g.Count());
 		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[world] car {0:F1} {1:F1} {2:F1} speed {3:F1} camera height {4:F1} fov {5:F0} colour {6} track {7} obstacles {8} tiles {9} ahead {10}",
 			car.position.x, car.position.y, car.position.z, s_mainController.PlayerController.Speed.Current,
 			camera.transform.position.y - car.position.y, camera.fieldOfView, Hex(s_mainController.ColourController.BaseColour),
 			shownRenderers.GetValueOrDefault("Track"), shownRenderers.GetValueOrDefault("Obstacles"), shownRenderers.GetValueOrDefault("Tile"),
-			ahead == null ? "-" : string.Format(CultureInfo.InvariantCulture, "{0:F1} {1:F1}", Local(car, ahead.transform).x, Local(car, ahead.transform).z)));
+			ahead.Any() ? string.Join(", ", ahead) : "-"));
+	}
+
+	private static bool Visible(UIWidget widget) {
+		Vector3 position = widget.transform.position;
+		return widget.enabled && widget.finalAlpha > 0.01f && Math.Abs(position.x) < UI_HALF_WIDTH && Math.Abs(position.y) < UI_HALF_HEIGHT;
 	}
 
 	private static UIPanel Panel(Transform transform) {
