@@ -96,7 +96,8 @@ public static class Program {
 			foreach (UIWidget widget in panel.GetComponentsInChildren<UIWidget>().Where(w => Visible(w) && Panel(w.transform) == panel)) {
 				UILabel label = widget as UILabel;
 				if (label != null) {
-					Console.WriteLine("  label " + widget.name + ": " + label.text + (label.fontSize > 0 ? " (size " + label.fontSize + ")" : ""));
+					string colour = Hex(label.color) == Hex(Color.white) ? "" : " (colour " + Hex(label.color) + ")";
+					Console.WriteLine("  label " + widget.name + ": " + label.text + (label.fontSize > 0 ? " (size " + label.fontSize + ")" : "") + colour);
 				} else {
 					string kind = widget.GetComponent<UIButton>() != null ? "button " : "sprite ";
 					float scale = widget.transform.localScale.x;

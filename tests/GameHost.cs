@@ -38,7 +38,12 @@ public sealed class GameHost : IDisposable {
 	}
 
 	public static string Run(string options, params string[] commands) {
-		return RunIn(NewData(), options, commands);
+		string data = NewData();
+		try {
+			return RunIn(data, options, commands);
+		} finally {
+			Directory.Delete(data, true);
+		}
 	}
 
 	public void Send(params string[] commands) {
@@ -87,7 +92,7 @@ public sealed class GameHost : IDisposable {
 	/// The text of the last printed label of that name, or null.
 	/// </summary>
 	public static string Label(string screen, string name) {
-		MatchCollection found = Regex.Matches(screen, "  label " + name + ": (.*)");
+		MatchCollection found = Regex.Matches(screen, "  label " + name + ": ([^ \n]*)");
 		return found.Count == 0 ? null : found[found.Count - 1].Groups[1].Value.Trim();
 	}
 

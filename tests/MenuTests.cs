@@ -70,6 +70,7 @@ public class MenuTests {
 		Assert.Contains("  sprite LeaderboardIcon", second);
 		Assert.Contains("[game services] leaderboards", second);
 		Assert.Contains("[game services] achievements", second);
+		Assert.DoesNotContain("[audio]", GameHost.RunIn(data, "", "wait 1", "click RushModeButton", "wait 35"));
 	}
 
 	[Fact]

@@ -43,6 +43,7 @@ public class RunTests {
 			bool added = false;
 			bool beeped = false;
 			bool counting = true;
+			bool flashed = false;
 			while (!screen.Contains("RushGameOverScreen")) {
 				int nowLeft = int.Parse(GameHost.Label(screen, "TimeLeftLabel") ?? "0");
 				// A gate's time comes in over a few frames, while the countdown stands still.
@@ -53,6 +54,7 @@ public class RunTests {
 				counting = nowLeft > timeLeft ? false : counting || nowLeft < timeLeft;
 				added |= screen.Contains("  label AddedTimeLabel: +30");
 				beeped |= screen.Contains("[audio] TimeOutBeep");
+				flashed |= nowLeft <= 6 && screen.Contains("TimeLeftLabel: " + nowLeft + " (colour");
 				fastest = Math.Max(fastest, GameHost.World(screen, "speed")[0]);
 				timeLeft = nowLeft;
 				host.Send(Steer(screen));
@@ -69,6 +71,7 @@ public class RunTests {
 			Assert.Equal(GameHost.Label(screen, "DistanceLabel"), GameHost.Label(screen, "RecordDistanceLabel"));
 			Assert.Matches(@"^\d+m$", GameHost.Label(screen, "DistanceLabel"));
 			Assert.True(beeped);
+			Assert.True(flashed);
 			Assert.Equal(gates.ToString(), GameHost.Pref(data, "RushGates"));
 		}
 	}
@@ -89,6 +92,21 @@ public class RunTests {
 
 	private static string Colour(string screen) {
 		return screen.Split(" colour ").Last().Split(' ')[0];
+	}
+
+	[Fact]
+	public void RushHitExplodesTheObstacleAndSlowsTheCar() {
+		using (GameHost host = new GameHost(GameHost.NewData(), "--seed 5")) {
+			host.Send("wait 1", "click RushModeButton", "wait 2");
+			string screen = host.Screen();
+			for (int i = 0; i < 200 && GameHost.World(screen, "speed")[0] >= RushGameMode.INITIAL_SPEED; i++) {
+				host.Send("wait 0.1");
+				screen = host.Screen();
+			}
+			Assert.InRange(GameHost.World(screen, "speed")[0], 4.4f, 10.0f);
+			Assert.True(GameHost.World(screen, "tiles")[0] > 0.0f);
+			Assert.DoesNotContain("GameOverScreen", screen);
+		}
 	}
 
 	[Fact]
