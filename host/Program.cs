@@ -104,6 +104,9 @@ public static class Program {
 					Console.WriteLine("  " + kind + widget.name + (UICamera.selectedObject == widget.gameObject ? " *" : "") + (scale != 1.0f ? " (scale " + scale.ToString("F2", CultureInfo.InvariantCulture) + ")" : ""));
 				}
 			}
+			foreach (UIProgressBar bar in panel.GetComponentsInChildren<UIProgressBar>().Where(b => Panel(b.transform) == panel)) {
+				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  progress {0}: {1:F2}", bar.name, bar.value));
+			}
 		}
 		foreach (string message in UnityEngine.Object.FindObjectsOfType<GUIText>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text)).Select(t => t.text).Distinct()) {
 			Console.WriteLine("[message] " + message);

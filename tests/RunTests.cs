@@ -44,6 +44,7 @@ public class RunTests {
 			bool beeped = false;
 			bool counting = true;
 			bool flashed = false;
+			float progress = 0.0f;
 			while (!screen.Contains("RushGameOverScreen")) {
 				int nowLeft = int.Parse(GameHost.Label(screen, "TimeLeftLabel") ?? "0");
 				// A gate's time comes in over a few frames, while the countdown stands still.
@@ -56,6 +57,7 @@ public class RunTests {
 				beeped |= screen.Contains("[audio] TimeOutBeep");
 				flashed |= nowLeft <= 6 && screen.Contains("TimeLeftLabel: " + nowLeft + " (colour");
 				fastest = Math.Max(fastest, GameHost.World(screen, "speed")[0]);
+				progress = gates == 0 ? Math.Max(progress, float.Parse(screen.Split("progress ToCheckpointProgress: ")[1].Split('\n')[0], CultureInfo.InvariantCulture)) : progress;
 				timeLeft = nowLeft;
 				host.Send(Steer(screen));
 				screen = host.Screen();
@@ -65,6 +67,7 @@ public class RunTests {
 			screen = host.Screen();
 			Assert.InRange(firstGate, 580.0f, 640.0f);
 			Assert.True(added);
+			Assert.InRange(progress, 0.9f, 1.05f);
 			Assert.True(fastest > RushGameMode.INITIAL_SPEED);
 			Assert.NotEqual(colour, Colour(screen));
 			Assert.Contains("  label NewRecordLabel: New record", screen);

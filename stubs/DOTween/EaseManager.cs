@@ -5,8 +5,6 @@ namespace DG.Tweening.Core.Easing {
 	public static class EaseManager {
 		public static float Evaluate(Ease ease, float t) {
 			switch (ease) {
-			case Ease.Linear:
-				return t;
 			case Ease.InOutQuad:
 				return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
 			case Ease.InOutCirc:

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Method { Linear, EaseInOut }
+	public enum Style { Once, PingPong }
 
 	public Method method;
 	public Style style;
@@ -21,7 +21,7 @@ public abstract class UITweener : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Once ends on the final value, disables itself and runs onFinished; Loop and PingPong repeat.
+	/// Once ends on the final value, disables itself and runs onFinished; PingPong goes back and forth.
 	/// </summary>
 	private void Update() {
 		m_time += ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
@@ -34,18 +34,14 @@ public abstract class UITweener : MonoBehaviour {
 			enabled = false;
 			EventDelegate.Execute(onFinished);
 		} else {
-			f %= style == Style.PingPong ? 2f : 1f;
+			f %= 2f;
 			Sample(f > 1f ? 2f - f : f);
 		}
 	}
 
 	private void Sample(float f) {
 		const float TAU = Mathf.PI * 2f;
-		if (method == Method.EaseIn) {
-			f = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - f));
-		} else if (method == Method.EaseOut) {
-			f = Mathf.Sin(0.5f * Mathf.PI * f);
-		} else if (method == Method.EaseInOut) {
+		if (method == Method.EaseInOut) {
 			f -= Mathf.Sin(f * TAU) / TAU;
 		}
 		OnUpdate(f);

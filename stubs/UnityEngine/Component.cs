@@ -26,20 +26,12 @@ namespace UnityEngine {
 			return m_gameObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type) {
-			return m_gameObject.GetComponent(type);
-		}
-
 		public T[] GetComponents<T>() {
 			return m_gameObject.GetComponents<T>();
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
 			return m_gameObject.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public T GetComponentInChildren<T>() {
-			return m_gameObject.GetComponentInChildren<T>();
 		}
 
 		public void SendMessage(string methodName, object value = null) {

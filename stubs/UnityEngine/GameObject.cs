@@ -102,10 +102,6 @@ namespace UnityEngine {
 			return found.ToArray();
 		}
 
-		public T GetComponentInChildren<T>() {
-			return GetComponentsInChildren<T>().FirstOrDefault();
-		}
-
 		/// <summary>
 		/// Calls the named method, with or without the value, on every behaviour of an active object.
 		/// </summary>

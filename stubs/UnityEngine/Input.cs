@@ -29,10 +29,6 @@ namespace UnityEngine {
 			get { return (Touch[])s_frameTouches.Clone(); }
 		}
 
-		public static Touch GetTouch(int index) {
-			return s_frameTouches[index];
-		}
-
 		/// <summary>
 		/// The host holds or lets go of a key; the frames that follow see the edges.
 		/// </summary>
@@ -50,7 +46,7 @@ namespace UnityEngine {
 		public static void SimulateTouch(Vector2? position) {
 			s_touches.Clear();
 			if (position.HasValue) {
-				s_touches.Add(new Touch { fingerId = 0, position = position.Value, phase = TouchPhase.Stationary });
+				s_touches.Add(new Touch { position = position.Value });
 			}
 		}
 

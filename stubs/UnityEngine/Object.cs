@@ -38,10 +38,6 @@ namespace UnityEngine {
 			return Cloner.Instantiate(original);
 		}
 
-		public static T Instantiate<T>(T original) where T : Object {
-			return (T)Cloner.Instantiate(original);
-		}
-
 		/// <summary>
 		/// Takes effect at the end of the frame, as in the engine.
 		/// </summary>

@@ -21,10 +21,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public static bool HasKey(string key) {
-			return Values.ContainsKey(key);
-		}
-
 		public static int GetInt(string key, int defaultValue = 0) {
 			string value;
 			return Values.TryGetValue(key, out value) ? int.Parse(value, CultureInfo.InvariantCulture) : defaultValue;

@@ -7,12 +7,8 @@ namespace UnityEngine {
 			s_random = new System.Random(seed);
 		}
 
-		public static float value {
-			get { return (float)s_random.NextDouble(); }
-		}
-
 		public static float Range(float min, float max) {
-			return min + (max - min) * value;
+			return min + (max - min) * (float)s_random.NextDouble();
 		}
 
 		/// <summary>

@@ -1,8 +1,6 @@
 // Stand-in for the engine's Touch: one finger on the screen.
 namespace UnityEngine {
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position;
-		public TouchPhase phase;
 	}
 }

@@ -16,14 +16,6 @@ namespace UnityEngine {
 			set { SetParent(value); }
 		}
 
-		public int childCount {
-			get { return m_children.Count; }
-		}
-
-		public Transform GetChild(int index) {
-			return m_children[index];
-		}
-
 		public void SetParent(Transform newParent, bool worldPositionStays = true) {
 			Vector3 worldPosition = position;
 			Quaternion worldRotation = rotation;
