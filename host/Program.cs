@@ -78,7 +78,7 @@ public static class Program {
 	}
 
 	private static void Click(string name) {
-		GameObject button = PlayerLoop.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy && o.GetComponent<UIButton>() != null);
+		GameObject button = PlayerLoop.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy && o.GetComponent<UIButton>() != null && Visible(o.GetComponent<UIWidget>()));
 		if (button == null) {
 			Console.WriteLine("[host] no button " + name);
 		} else {

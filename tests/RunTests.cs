@@ -10,7 +10,7 @@ public class RunTests {
 	[Fact]
 	public void ClassicRunEndsOnAnObstacleAndKeepsTheBestTime() {
 		string data = GameHost.NewData();
-		string output = GameHost.RunIn(data, "--seed 1", "wait 1", "press Space", "wait 2.5", "screen", "wait 4", "screen", "wait 60", "screen");
+		string output = GameHost.RunIn(data, "--seed 1", "wait 1", "press Space", "wait 2.5", "screen", "wait 4", "screen", "wait 60", "screen", "click HomeButton", "wait 1.5", "screen");
 		string[] screens = GameHost.Screens(output);
 		Assert.Contains("  sprite LeftTutorial", screens[0]);
 		Assert.DoesNotContain("PauseButton", screens[0]);
@@ -22,8 +22,9 @@ public class RunTests {
 		string time = GameHost.Label(screens[2], "TimeLabel");
 		Assert.Matches(@"^\d+\.\d\d$", time);
 		Assert.Equal(time, GameHost.Label(screens[2], "RecordTimeLabel"));
+		Assert.Contains("[panel] MainScreen", screens[3]);
 
-		string again = GameHost.RunIn(data, "--seed 2", "wait 1", "press Space", "wait 1.5", "screen", "wait 60", "click AgainButton", "wait 1.5", "screen", "click HomeButton", "wait 1.5", "screen");
+		string again = GameHost.RunIn(data, "--seed 2", "wait 1", "press Space", "wait 1.5", "screen", "wait 60", "click AgainButton", "wait 1.5", "screen");
 		Assert.Equal(time, GameHost.Label(GameHost.Screens(again)[0], "BestTimeLabel"));
 		Assert.Contains("[panel] HUDClassicMode", GameHost.Screens(again)[1]);
 	}
