@@ -22,8 +22,13 @@ public sealed class GameHost : IDisposable {
 		m_process = Process.Start(start);
 	}
 
+	/// <summary>
+	/// A new data folder, removed when the tests end.
+	/// </summary>
 	public static string NewData() {
-		return Directory.CreateTempSubdirectory("game-test").FullName;
+		string data = Directory.CreateTempSubdirectory("game-test").FullName;
+		AppDomain.CurrentDomain.ProcessExit += (sender, args) => Directory.Delete(data, true);
+		return data;
 	}
 
 	/// <summary>
@@ -38,12 +43,7 @@ public sealed class GameHost : IDisposable {
 	}
 
 	public static string Run(string options, params string[] commands) {
-		string data = NewData();
-		try {
-			return RunIn(data, options, commands);
-		} finally {
-			Directory.Delete(data, true);
-		}
+		return RunIn(NewData(), options, commands);
 	}
 
 	public void Send(params string[] commands) {
