@@ -121,14 +121,14 @@ public static class Program {
 
 		Transform car = s_mainController.PlayerController.transform;
 		Camera camera = Camera.main;
-		IEnumerable<string> ahead = UnityEngine.Object.FindObjectsOfType<Obstacle>().Where(o => o.GetComponent<Renderer>().enabled).Select(o => Local(car, o.transform)).Where(p => p.z > 0.0f && p.z < AHEAD_DISTANCE).OrderBy(p => p.z)
-			.Select(p => string.Format(CultureInfo.InvariantCulture, "{0:F1} {1:F1}", p.x, p.z));
+		string[] ahead = UnityEngine.Object.FindObjectsOfType<Obstacle>().Where(o => o.GetComponent<Renderer>().enabled).Select(o => Local(car, o.transform)).Where(p => p.z > 0.0f && p.z < AHEAD_DISTANCE).OrderBy(p => p.z)
+			.Select(p => string.Format(CultureInfo.InvariantCulture, "{0:F1} {1:F1}", p.x, p.z)).ToArray();
 		Dictionary<string, int> shownRenderers = UnityEngine.Object.FindObjectsOfType<MeshRenderer>().Where(r => r.enabled).GroupBy(r => Root(r.transform).gameObject.PreClonedName()).ToDictionary(g => g.Key, g => g.Count());
 		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "[world] car {0:F1} {1:F1} {2:F1} speed {3:F1} camera height {4:F1} fov {5:F0} colour {6} track {7} obstacles {8} tiles {9} ahead {10}",
 			car.position.x, car.position.y, car.position.z, s_mainController.PlayerController.Speed.Current,
 			camera.transform.position.y - car.position.y, camera.fieldOfView, Hex(s_mainController.ColourController.BaseColour),
 			shownRenderers.GetValueOrDefault("Track"), shownRenderers.GetValueOrDefault("Obstacles"), shownRenderers.GetValueOrDefault("Tile"),
-			ahead.Any() ? string.Join(", ", ahead) : "-"));
+			ahead.Length > 0 ? string.Join(", ", ahead) : "-"));
 	}
 
 	private static bool Visible(UIWidget widget) {
