@@ -6,11 +6,22 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		public float fieldOfView = 60f;
 
+		private static Camera s_main;
+
 		/// <summary>
-		/// The first enabled camera tagged MainCamera.
+		/// The first enabled camera tagged MainCamera; the one found last is kept while it still is.
 		/// </summary>
 		public static Camera main {
-			get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera"); }
+			get {
+				if (!IsMain(s_main)) {
+					s_main = FindObjectsOfType<Camera>().FirstOrDefault(IsMain);
+				}
+				return s_main;
+			}
+		}
+
+		private static bool IsMain(Camera camera) {
+			return camera != null && camera.enabled && camera.gameObject.activeInHierarchy && camera.tag == "MainCamera";
 		}
 
 		/// <summary>
