@@ -1,4 +1,4 @@
-// The host: plays the engine player's part. It creates the scene's one object, runs frames at 60 a second, turns typed commands into input and prints the screen as text. No game logic.
+// The host: plays the engine player's part. It creates the scene's one object, runs frames at 60 a second (or --fps N), turns typed commands into input and prints the screen as text. No game logic.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -6,11 +6,11 @@ using System.Linq;
 using UnityEngine;
 
 public static class Program {
-	private const float FRAME_TIME = 1.0f / 60.0f;
 	private const float UI_HALF_WIDTH = 640.0f;			// The UI prefab is laid out for 1280 x 720, centred
 	private const float UI_HALF_HEIGHT = 360.0f;
 	private const float AHEAD_DISTANCE = 40.0f;			// How far ahead of the car the standing obstacles are listed
 
+	private static float s_frameTime = 1.0f / 60.0f;
 	private static bool s_quit;
 	private static MainController s_mainController;
 
@@ -29,6 +29,7 @@ public static class Program {
 				case "--player": AGSClient.PlayerName = args[++i]; break;
 				case "--data": Application.persistentDataPath = args[++i]; break;
 				case "--debug": Debug.isDebugBuild = true; break;
+				case "--fps": s_frameTime = 1.0f / int.Parse(args[++i]); break;
 				default: throw new ArgumentException("Unknown option " + args[i]);
 			}
 		}
@@ -44,7 +45,7 @@ public static class Program {
 			switch (words.FirstOrDefault()) {
 				case null: break;
 				case "wait": Run(Number(words[1])); break;
-				case "press": Hold(words[1], FRAME_TIME); break;
+				case "press": Hold(words[1], s_frameTime); break;
 				case "hold": Hold(words[1], Number(words[2])); break;
 				case "touch":
 					Input.SimulateTouch(new Vector2(Number(words[1]), Number(words[2])));
@@ -65,8 +66,8 @@ public static class Program {
 	}
 
 	private static void Run(float seconds) {
-		for (int frame = (int)Math.Round(seconds / FRAME_TIME); frame > 0 && !s_quit; frame--) {
-			PlayerLoop.Frame(FRAME_TIME);
+		for (int frame = (int)Math.Round(seconds / s_frameTime); frame > 0 && !s_quit; frame--) {
+			PlayerLoop.Frame(s_frameTime);
 		}
 	}
 

@@ -24,6 +24,9 @@ public class MainController : MonoBehaviour {
 	public MusicController MusicController { get; private set; }
 
 	private void Start() {
+		// The target that EquivalentDevice measures the frame rate against.
+		Application.targetFrameRate = 60;
+
 		// The overlay comes first, so the device tier found while loading shows on it.
 		if (Debug.isDebugBuild) {
 			new GameObject("OnScreenMessages").AddComponent<OnScreenMessages>();

@@ -20,12 +20,16 @@ public class GridAndDeviceTests {
 		Assert.Contains("[grid] rows 10 ", GameHost.Run("--model iPhone4,1", "wait 1", "screen"));
 	}
 
-	[Fact]
-	public void TierMeasuredInPlayIsSavedAndShownInADebugBuild() {
+	[Theory]
+	[InlineData(60, "IPHONE6", 20)]
+	[InlineData(30, "IPHONE4S", 10)]
+	public void TierMeasuredInPlayIsSavedAndShownInADebugBuild(int fps, string tier, int rows) {
 		string data = GameHost.NewData();
-		string first = GameHost.RunIn(data, "--debug", "wait 1", "press Space", "wait 5", "screen");
+		string first = GameHost.RunIn(data, "--debug --model SM-G900F --fps " + fps, "wait 1", "press Space", "wait 8", "screen");
 		Assert.DoesNotContain("[message]", first);
-		Assert.Contains("[message] Device is equivalent to: IPHONE6", GameHost.RunIn(data, "--debug", "wait 0.1", "screen"));
+		string next = GameHost.RunIn(data, "--debug --model SM-G900F", "wait 0.1", "screen");
+		Assert.Contains("[message] Device is equivalent to: " + tier + "\n", next);
+		Assert.Contains("[grid] rows " + rows + " ", next);
 		Assert.DoesNotContain("[message]", GameHost.RunIn(data, "", "wait 0.1", "screen"));
 	}
 

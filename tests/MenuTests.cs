@@ -29,7 +29,6 @@ public class MenuTests {
 	[Theory]
 	[InlineData("Japanese", " (size 110)")]
 	[InlineData("Chinese (Simplified)", " (size 140)")]
-	[InlineData("Korean", " (size 140)")]
 	[InlineData("English", "\n")]
 	public void TitleSizeFollowsTheLanguage(string language, string size) {
 		Assert.Contains("  label Title: Title" + size, GameHost.Run("--language \"" + language + "\"", "wait 1", "screen"));

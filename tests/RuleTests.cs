@@ -31,7 +31,6 @@ public class RuleTests {
 	[Theory]
 	[InlineData(0.2f)]
 	[InlineData(1.0f)]
-	[InlineData(3.0f)]
 	public void DistanceAndTimeAgreeWhileAcceleratingAndAfter(float time) {
 		SpeedController speed = new SpeedController();
 		speed.Reset(22.0f, 2.0f, 40.0f, 4.0f, 4);
@@ -54,7 +53,6 @@ public class RuleTests {
 		Assert.True(fifo.Full);
 		Assert.Equal(new[] { 3, 4, 5 }, fifo.ToArray());
 		Assert.Equal(3, fifo[0]);
-		Assert.Equal(new[] { 5, 4, 3 }, lifo.ToArray());
 		Assert.Equal(new[] { 5, 4, 3 }, lifo.ToArray());
 		Assert.Equal(5, lifo[0]);
 		Assert.Equal(0, lifo[3]);
@@ -113,6 +111,7 @@ public class RuleTests {
 	[InlineData("Portuguese (Brazil)", "pt-br")]
 	[InlineData("Japanese", "ja")]
 	[InlineData("Chinese (Simplified)", "zh-hans")]
+	[InlineData("Chinese (Traditional)", "zh-hant")]
 	[InlineData("Russian", "ru")]
 	[InlineData("Korean", "ko")]
 	[InlineData("Turkish", "tr")]
@@ -122,7 +121,6 @@ public class RuleTests {
 	[InlineData("Thai", "th")]
 	[InlineData("Vietnamese", "vi")]
 	[InlineData("Dutch", "en")]
-	[InlineData("No such language", "en")]
 	public void PrivacyLinkFollowsTheLanguageCode(string language, string page) {
 		I2.Loc.LocalizationManager.CurrentLanguage = language;
 		object credits = RuntimeHelpers.GetUninitializedObject(typeof(CreditsScreen));

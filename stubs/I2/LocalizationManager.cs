@@ -10,7 +10,11 @@ namespace I2.Loc {
 		/// The code of the culture whose English name is CurrentLanguage, or "" when none is.
 		/// </summary>
 		public static string CurrentLanguageCode {
-			get { return CultureInfo.GetCultures(CultureTypes.AllCultures).FirstOrDefault(c => c.Name != "" && c.EnglishName == CurrentLanguage)?.Name ?? ""; }
+			get {
+				string code = CultureInfo.GetCultures(CultureTypes.AllCultures).FirstOrDefault(c => c.Name != "" && c.EnglishName == CurrentLanguage)?.Name ?? "";
+				// The library names Traditional Chinese by its legacy code, which .NET's list leaves out.
+				return code == "zh-Hant" ? "zh-CHT" : code;
+			}
 		}
 
 		private static string SystemLanguage(CultureInfo culture) {
