@@ -1,4 +1,4 @@
-// Stand-in for the UI toolkit's UITweener: the base of the tweens, run each frame (on unscaled time unless told otherwise) after a delay, with easing and a style.
+// Stand-in for the UI toolkit's UITweener: the base of the tweens, run each frame (on unscaled time) after a delay, with easing and a style.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,7 +11,6 @@ public abstract class UITweener : MonoBehaviour {
 	public Style style;
 	public float delay;
 	public float duration = 1f;
-	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	[NonSerialized] private float m_time;
 
@@ -24,7 +23,7 @@ public abstract class UITweener : MonoBehaviour {
 	/// Once ends on the final value, disables itself and runs onFinished; PingPong goes back and forth.
 	/// </summary>
 	private void Update() {
-		m_time += ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+		m_time += Time.unscaledDeltaTime;
 		if (m_time < delay) {
 			return;
 		}

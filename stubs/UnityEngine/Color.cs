@@ -64,9 +64,5 @@ namespace UnityEngine {
 				default: return new Color(v, p, q);
 			}
 		}
-
-		public override string ToString() {
-			return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
 	}
 }

@@ -1,6 +1,5 @@
-// Stand-in for the engine's Material: a colour, nothing drawn.
+// Stand-in for the engine's Material: nothing drawn.
 namespace UnityEngine {
 	public class Material : Object {
-		public Color color = Color.white;
 	}
 }

@@ -30,10 +30,6 @@ namespace UnityEngine {
 			return base.GetHashCode();
 		}
 
-		public override string ToString() {
-			return name;
-		}
-
 		public static Object Instantiate(Object original) {
 			return Cloner.Instantiate(original);
 		}

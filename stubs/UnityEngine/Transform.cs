@@ -51,11 +51,6 @@ namespace UnityEngine {
 			get { return m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale); }
 		}
 
-		public Vector3 eulerAngles {
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 up {
 			get { return rotation * Vector3.up; }
 		}

@@ -8,9 +8,5 @@ namespace UnityEngine {
 			this.x = x;
 			this.y = y;
 		}
-
-		public static implicit operator Vector3(Vector2 v) {
-			return new Vector3(v.x, v.y, 0f);
-		}
 	}
 }
