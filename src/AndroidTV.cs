@@ -8,15 +8,15 @@ public static class AndroidTV {
     /// </summary>
     public static bool IsCurrentPlatform() {
 
-        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaClass contextClass = new AndroidJavaClass("android.content.Context");
+        using AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaClass contextClass = new AndroidJavaClass("android.content.Context");
 
-        AndroidJavaObject uiModeService = contextClass.GetStatic<AndroidJavaObject>("UI_MODE_SERVICE");
-        AndroidJavaObject systemService = currentActivity.Call<AndroidJavaObject>("getSystemService", uiModeService);
+        using AndroidJavaObject uiModeService = contextClass.GetStatic<AndroidJavaObject>("UI_MODE_SERVICE");
+        using AndroidJavaObject systemService = currentActivity.Call<AndroidJavaObject>("getSystemService", uiModeService);
         int uiMode = systemService.Call<int>("getCurrentModeType");
 
-        AndroidJavaClass configurationClass = new AndroidJavaClass("android.content.res.Configuration");
+        using AndroidJavaClass configurationClass = new AndroidJavaClass("android.content.res.Configuration");
         int uiModeType = configurationClass.GetStatic<int>("UI_MODE_TYPE_TELEVISION");
 
         if (uiMode == uiModeType) {

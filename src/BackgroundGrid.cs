@@ -74,14 +74,18 @@ public class BackgroundGrid : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Snap all tiles off without transition.
+	/// Snap all tiles off without transition. Running tweens and the incidental chain are stopped
+	/// first, so none of them turns a tile back on.
 	/// </summary>
 	public void ForceReset()
 	{
+		StopIncidental();
+		
 		for(int y = 0; y < m_tiles.GetLength(0); y++)
 		{
 			for(int x = 0; x < m_tiles.GetLength(1); x++)
 			{
+				DOTween.Kill(m_tiles[y, x]);
 				m_tiles[y, x].enabled = false;
 			}
 		}

@@ -21,6 +21,10 @@ public class CameraController : MonoBehaviour {
         TrackSectionSequence.OnSequenceTraversalStarted += UpdateYOffset;
     }
 
+    void OnDestroy() {
+        TrackSectionSequence.OnSequenceTraversalStarted -= UpdateYOffset;
+    }
+
 	/// <summary>
 	/// Runs in LateUpdate so it follows the position the player has already reached this frame.
 	/// </summary>

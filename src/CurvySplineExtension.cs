@@ -35,9 +35,8 @@ public static class CurvySplineExtension {
         CurvySplineSegment StartCP = spline.TFToSegment(tf, out LocalTF);
         CurvySplineSegment EndCP = StartCP.NextControlPoint;
 
-        // Vector3.Slerp blends direction and length about the origin, so the result can differ
-        // from both the curve and a straight line.
-        return Vector3.Slerp(StartCP.transform.position, EndCP.transform.position, LocalTF);
+        // A straight line between the two control points, not the curve.
+        return Vector3.Lerp(StartCP.transform.position, EndCP.transform.position, LocalTF);
 
     }
 }

@@ -100,9 +100,8 @@ public class HUDClassicMode : MonoBehaviour, IGameScreen {
 				m_pauseVisible = true;
 			}
 			
-			// IsPressed is true on every frame the button is held, so the pause callback can run
-			// on several frames in a row.
-			if(InputManager.ActiveDevice.GetControl(InputControlType.Start).IsPressed || InputManager.ActiveDevice.GetControl(InputControlType.Pause).IsPressed) {
+			// Only a new press pauses, so the button that resumed, still held, does not.
+			if(InputManager.ActiveDevice.GetControl(InputControlType.Start).WasPressed || InputManager.ActiveDevice.GetControl(InputControlType.Pause).WasPressed) {
 				m_onPause.Invoke(); 
 			}
 		}

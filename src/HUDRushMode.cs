@@ -122,7 +122,7 @@ public class HUDRushMode : MonoBehaviour, IGameScreen {
 				m_pauseVisible = true;
 			}
 			
-			if(InputManager.ActiveDevice.GetControl(InputControlType.Start).IsPressed || InputManager.ActiveDevice.GetControl(InputControlType.Pause).IsPressed) {
+			if(InputManager.ActiveDevice.GetControl(InputControlType.Start).WasPressed || InputManager.ActiveDevice.GetControl(InputControlType.Pause).WasPressed) {
 				m_onPause.Invoke(); 
 			}
 		}

@@ -104,10 +104,9 @@ public class PauseScreen : MonoBehaviour, IGameScreen
 	private void Update()
 	{
 		if (m_visible) {
-			// IsPressed holds across frames, so Resume may be called on several frames while the
-			// button stays down.
-			if (InputManager.ActiveDevice.GetControl(InputControlType.Start).IsPressed ||
-			    InputManager.ActiveDevice.GetControl(InputControlType.Pause).IsPressed) {
+			// Only a new press resumes, so the button that paused, still held, does not.
+			if (InputManager.ActiveDevice.GetControl(InputControlType.Start).WasPressed ||
+			    InputManager.ActiveDevice.GetControl(InputControlType.Pause).WasPressed) {
 				Resume();
 			}
 		}

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Copies the alias, id and avatar URL once, at construction. Later changes to the AGSPlayer do not
 /// show up here.
 /// </summary>
-public class SA_AmazonGSPlayer : MonoBehaviour {
+public class SA_AmazonGSPlayer {
 	private string _playerId;
 	private string _alias;
 	private string _avatarUrl;

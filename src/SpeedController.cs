@@ -94,7 +94,7 @@ public class SpeedController  {
 		// If we are going to accelerate a little first
 		if (initialSpeed < finalSpeed) {
 			// Does our distance contain the speed up period?
-			if (DistanceRequiredToHitTargetSpeed() > distance) {
+			if (DistanceRequiredToHitTargetSpeed(initialSpeed, finalSpeed) > distance) {
 				// From v² = u² + 2as, the speed reached at the end of the distance.
 				float finalSpeedSqr = initialSpeed * initialSpeed + 2 * m_acceleration * distance;
 				float finalSpeedPrime = Mathf.Sqrt(finalSpeedSqr);
@@ -115,9 +115,9 @@ public class SpeedController  {
 		return time;
 	}
 
-	private float DistanceRequiredToHitTargetSpeed() {
-		float finalSpeedSqr = m_target * m_target;
-		float initialSpeedSqr = m_current * m_current;
+	private float DistanceRequiredToHitTargetSpeed(float initialSpeed, float finalSpeed) {
+		float finalSpeedSqr = finalSpeed * finalSpeed;
+		float initialSpeedSqr = initialSpeed * initialSpeed;
 
 		// From v² = u² + 2as solved for s; e.g. 22 to 24 at 4 gives 11.5.
 		return (finalSpeedSqr - initialSpeedSqr) / (2 * m_acceleration);

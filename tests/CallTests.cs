@@ -81,8 +81,8 @@ public class CallTests {
 
 		Assert.Equal(new Vector3(0.0f, 0.0f, -10.0f), spline.LastControlPoint().transform.position);
 		Vector3 middle = spline.PositionFromControlPoints(0.25f);
-		Assert.Equal(7.071f, middle.x, 3);
-		Assert.Equal(7.071f, middle.z, 3);
+		Assert.Equal(5.0f, middle.x, 3);
+		Assert.Equal(5.0f, middle.z, 3);
 		Assert.Equal(45.0f, spline.OrientationFromControlPoints(0.25f).eulerAngles.y, 3);
 		Assert.Equal(45.0f, spline.OrientationFromControlPoints(0.75f).eulerAngles.y, 3);
 	}

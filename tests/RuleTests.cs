@@ -43,6 +43,22 @@ public class RuleTests {
 	}
 
 	[Fact]
+	public void AGridResetSnapsEveryTileOffAndNoTwinkleTurnsOneBackOn() {
+		Application.persistentDataPath = GameHost.NewData();
+		BackgroundGrid grid = new GameObject("BackgroundGrid").AddComponent<BackgroundGrid>();
+		grid.Load(Color.white);
+		grid.Show(Color.white, 0.0f);
+		for (int frame = 0; frame < 240; frame++) {
+			PlayerLoop.Frame(1.0f / 60.0f);
+			if (frame == 120) {
+				grid.ForceReset();
+			}
+		}
+		Assert.DoesNotContain(grid.GetComponentsInChildren<SpriteRenderer>(), tile => tile.enabled);
+		Object.DestroyImmediate(grid.gameObject);
+	}
+
+	[Fact]
 	public void CircularBufferDropsTheOldestAndReadsBothWays() {
 		CircularBuffer<int> fifo = new CircularBuffer<int>(3);
 		CircularBuffer<int> lifo = new CircularBuffer<int>(3, CircularBuffer<int>.TYPE.LIFO);

@@ -118,14 +118,16 @@ public class RunTests {
 		string data = GameHost.NewData();
 		string output = GameHost.RunIn(data, "--seed 1", "wait 1", "press Space", "wait 4.5", "press Escape", "wait 1.2", "screen", "wait 2", "screen",
 			"click ResumeButton", "wait 1", "screen", "click PauseButton", "wait 1.2", "click RestartButton", "wait 3", "screen",
-			"pad", "wait 2", "press Joystick1Button7", "wait 1.2", "click HomeButton", "wait 2", "screen");
+			"pad", "wait 2", "hold Joystick1Button7 2", "screen", "wait 0.1", "hold Joystick1Button7 1.2", "screen", "wait 0.1", "press Joystick1Button7", "wait 1.2", "click HomeButton", "wait 2", "screen");
 		string[] screens = GameHost.Screens(output);
 		Assert.Contains("[panel] PauseScreen", screens[0]);
 		Assert.Equal(GameHost.World(screens[0], "car"), GameHost.World(screens[1], "car"));
 		Assert.Contains("[panel] HUDClassicMode", screens[2]);
 		Assert.True(GameHost.World(screens[2], "car")[2] > GameHost.World(screens[1], "car")[2]);
 		Assert.Equal("0", GameHost.Label(screens[3], "MainTimeLabel"));
-		Assert.Contains("[panel] MainScreen", screens[4]);
+		Assert.Contains("[panel] PauseScreen", screens[4]);
+		Assert.Contains("[panel] HUDClassicMode", screens[5]);
+		Assert.Contains("[panel] MainScreen", screens[6]);
 		Assert.DoesNotContain("GameOverScreen", output);
 		Assert.Null(GameHost.Pref(data, "BestTime"));
 	}

@@ -2,7 +2,7 @@
 using System;
 
 namespace UnityEngine {
-	public class AndroidJavaObject {
+	public class AndroidJavaObject : IDisposable {
 		public static bool s_television;
 
 		protected string m_name;
@@ -17,6 +17,12 @@ namespace UnityEngine {
 
 		public T Call<T>(string method, params object[] args) {
 			return Answer<T>(m_name + "." + method + "()");
+		}
+
+		/// <summary>
+		/// No Java reference is held here, so there is nothing to release.
+		/// </summary>
+		public void Dispose() {
 		}
 
 		private static T Answer<T>(string lookup) {

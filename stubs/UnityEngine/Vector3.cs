@@ -48,24 +48,5 @@ namespace UnityEngine {
 			t = Mathf.Clamp01(t);
 			return a + (b - a) * t;
 		}
-
-		/// <summary>
-		/// Turns the direction about the origin and blends the length, as the engine does.
-		/// </summary>
-		public static Vector3 Slerp(Vector3 a, Vector3 b, float t) {
-			t = Mathf.Clamp01(t);
-			float lengthA = a.magnitude;
-			float lengthB = b.magnitude;
-			if (lengthA < 1e-5f || lengthB < 1e-5f) {
-				return Lerp(a, b, t);
-			}
-			float angle = (float)Math.Acos(Mathf.Clamp(Dot(a / lengthA, b / lengthB), -1f, 1f));
-			float sin = (float)Math.Sin(angle);
-			if (sin < 1e-5f) {
-				return Lerp(a, b, t);
-			}
-			Vector3 direction = a / lengthA * (float)(Math.Sin((1f - t) * angle) / sin) + b / lengthB * (float)(Math.Sin(t * angle) / sin);
-			return direction * (lengthA + (lengthB - lengthA) * t);
-		}
 	}
 }
