@@ -49,11 +49,11 @@ public class CameraController : MonoBehaviour {
 
             SpeedController SC = MainController.PlayerController.Speed;
 
-            float CovTimeDist1 = SC.TimeToCoverDistance(sequence.GapStartDistance);
-            float TimeToMaxOffset = SC.TimeToCoverDistance(sequence.GapEndDistance) - CovTimeDist1 - 0.5f - 0.25f;
+            float TimeToGapStart = SC.TimeToCoverDistance(sequence.GapStartDistance);
+            float TimeToMaxOffset = SC.TimeToCoverDistance(sequence.GapEndDistance) - TimeToGapStart - 0.5f - 0.25f;
 
             Sequence MySequence = DOTween.Sequence();
-            MySequence.Append(DOTween.To(() => m_yOffset, x => m_yOffset = x, YOffset, 0.5f).SetEase(Ease.OutBounce).SetDelay(CovTimeDist1));
+            MySequence.Append(DOTween.To(() => m_yOffset, x => m_yOffset = x, YOffset, 0.5f).SetEase(Ease.OutBounce).SetDelay(TimeToGapStart));
             MySequence.Append(DOTween.To(() => m_yOffset, x => m_yOffset = x, m_defaultYOffset, 0.5f).SetEase(Ease.OutBounce).SetDelay(TimeToMaxOffset));
             MySequence.Play();
 

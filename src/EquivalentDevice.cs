@@ -25,8 +25,8 @@ public static class EquivalentDevice {
 
     private static DEVICE s_device = DEVICE.NUM_DEVICES;
 
-    private static GetSavedDevice m_getSavedDevice = null;
-    private static SetSavedDevice m_setSavedDevice = null;
+    private static GetSavedDevice s_getSavedDevice = null;
+    private static SetSavedDevice s_setSavedDevice = null;
     private static CircularBuffer<float> s_frameTimes = new CircularBuffer<float>(128, CircularBuffer<float>.TYPE.FIFO);
 
     /// <summary>
@@ -53,8 +53,8 @@ public static class EquivalentDevice {
     }
 
     public static void SetSavedDeviceFunctions(GetSavedDevice getSaved, SetSavedDevice setSaved) {
-        m_getSavedDevice = getSaved;
-        m_setSavedDevice = setSaved;
+        s_getSavedDevice = getSaved;
+        s_setSavedDevice = setSaved;
     }
 
     /// <summary>
@@ -90,8 +90,8 @@ public static class EquivalentDevice {
 
                 // Passes the measured tier to the saved-device callback so later runs can skip the
                 // measurement.
-                if (m_setSavedDevice != null) {
-                    m_setSavedDevice(s_device);
+                if (s_setSavedDevice != null) {
+                    s_setSavedDevice(s_device);
                 }
             }
         }
@@ -112,10 +112,10 @@ public static class EquivalentDevice {
             result = DetermineDeviceFromIPodList();
         }
 
-        if (result == DEVICE.NUM_DEVICES && m_getSavedDevice != null) {
+        if (result == DEVICE.NUM_DEVICES && s_getSavedDevice != null) {
             // Passing NUM_DEVICES as the default means that with no saved value the device stays
             // unknown and the frame timing takes over.
-            result = m_getSavedDevice(DEVICE.NUM_DEVICES);
+            result = s_getSavedDevice(DEVICE.NUM_DEVICES);
         }
 
         // Overrides every earlier result, saved value included, when memory is 1024 MB or less.

@@ -62,7 +62,7 @@ public class NavigationHelper
 	{
 		// Only buttons less than 10000 units to the right are found; a gap that wide counts as
 		// none.
-		float closestSqrDist = 10000.0F;
+		float closestDist = 10000.0F;
 		UIKeyNavigation closestButton = null;
 
 		foreach (UIKeyNavigation testButton in testButtons) {
@@ -70,9 +70,9 @@ public class NavigationHelper
 				float xDiff = testButton.transform.position.x - button.transform.position.x;
 				// Only x is compared, so a button above or below but further right still counts as
 				// the next one.
-				if (xDiff > 0 && xDiff < closestSqrDist) {
+				if (xDiff > 0 && xDiff < closestDist) {
 					closestButton = testButton;
-					closestSqrDist = xDiff;
+					closestDist = xDiff;
 				}
 			}
 		}
@@ -99,18 +99,18 @@ public class NavigationHelper
 
 	public static UIKeyNavigation FindClosestButton(UIKeyNavigation button, UIKeyNavigation[] testButtons)
 	{
-		float closestSqrDist = 10000.0F;
+		float closestDist = 10000.0F;
 		UIKeyNavigation closestButton = null;
 
 		foreach (UIKeyNavigation testButton in testButtons)
 		{
 			if (testButton != button) {
-				// Despite the name, this is the plain distance, not the squared one, so the 10000
-				// cap applies to the real distance.
+				// The plain distance, not the squared one, so the 10000 cap applies to the real
+				// distance.
 				float diff = (testButton.transform.position - button.transform.position).magnitude;
-				if (diff < closestSqrDist) {
+				if (diff < closestDist) {
 					closestButton = testButton;
-					closestSqrDist = diff;
+					closestDist = diff;
 				}
 			}
 		}

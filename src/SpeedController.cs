@@ -47,8 +47,8 @@ public class SpeedController  {
 
 	public float NextTargetSpeed() {
 		// Steps halve once the allowed full increments are used, e.g. 22, 24, 26, 28, 30, then 31.
-		float increment = m_target + (m_numIncrements >= m_fullIncrementsAllowed ? m_increment / 2f : m_increment);
-		return Mathf.Min(increment, m_maximium);
+		float nextTarget = m_target + (m_numIncrements >= m_fullIncrementsAllowed ? m_increment / 2f : m_increment);
+		return Mathf.Min(nextTarget, m_maximium);
 	}
 
 	public void Update(float delta) {
