@@ -81,12 +81,12 @@ public class BackgroundGrid : MonoBehaviour {
 	{
 		StopIncidental();
 		
-		for(int y = 0; y < m_tiles.GetLength(0); y++)
+		for(int x = 0; x < m_tiles.GetLength(0); x++)
 		{
-			for(int x = 0; x < m_tiles.GetLength(1); x++)
+			for(int y = 0; y < m_tiles.GetLength(1); y++)
 			{
-				DOTween.Kill(m_tiles[y, x]);
-				m_tiles[y, x].enabled = false;
+				DOTween.Kill(m_tiles[x, y]);
+				m_tiles[x, y].enabled = false;
 			}
 		}
 	}
@@ -105,13 +105,13 @@ public class BackgroundGrid : MonoBehaviour {
 
 		HSV baseHSV = baseColour.ToHSV();
 
-		for(int y = 0; y < m_tiles.GetLength(0); y++)
+		for(int x = 0; x < m_tiles.GetLength(0); x++)
 		{
-			for(int x = 0; x < m_tiles.GetLength(1); x++)
+			for(int y = 0; y < m_tiles.GetLength(1); y++)
 			{
-				SpriteRenderer tile = m_tiles[y, x];
+				SpriteRenderer tile = m_tiles[x, y];
 
-				PrepareForTween(y, x);
+				PrepareForTween(x, y);
 				
 				Color endColour = DetermineColour(baseHSV, alphaTarget);
 				
@@ -160,7 +160,7 @@ public class BackgroundGrid : MonoBehaviour {
 		int size = Mathf.CeilToInt(Screen.height / tilesHigh);
 		size = MakeDivisibleBy2(size);
 
-		float aspectRatio = (float)Screen.width / (float)Screen.height;
+		float aspectRatio = (float)Screen.width / Screen.height;
 		
 		// Both counts round up, so the grid may overhang the right and bottom edges rather than
 		// leave gaps.
@@ -169,13 +169,13 @@ public class BackgroundGrid : MonoBehaviour {
 		
 		// The screen height is treated as 2 world units and the width as 2 * aspect. Tile scale is
 		// the tile's fraction of that span.
-		float tileSpriteWorldSizeInX = (float)size / (float)Screen.width * 2f * aspectRatio;
-		float tileSpriteWorldSizeInY = (float)size / (float)Screen.height * 2f;
+		float tileSpriteWorldSizeInX = (float)size / Screen.width * 2f * aspectRatio;
+		float tileSpriteWorldSizeInY = (float)size / Screen.height * 2f;
 		
 		// The grid starts at the top-left corner and is centred horizontally on x = 0. The array
 		// is indexed [column, row].
-		float startX = -((float)(size * tilesWide) / (float)Screen.width) * aspectRatio;
-		float startY = ((float)(size * tilesHighFull) / (float)Screen.height);
+		float startX = -((float)(size * tilesWide) / Screen.width) * aspectRatio;
+		float startY = ((float)(size * tilesHighFull) / Screen.height);
 		
 		SpriteRenderer[,] tiles = new SpriteRenderer[tilesWide, tilesHighFull];
 		HSV baseHSV = baseColour.ToHSV();
@@ -271,7 +271,7 @@ public class BackgroundGrid : MonoBehaviour {
 		{
 			// Starts are staggered evenly across one anim time. Example: 64 tiles over 0.8s start
 			// 0.0125s apart.
-			StartIncidentalTile((float)i * INCIDENTAL_ANIM_TIME / (float)NUM_INCIDENTAL_ANIM_TILES);
+			StartIncidentalTile(i * INCIDENTAL_ANIM_TIME / NUM_INCIDENTAL_ANIM_TILES);
 		}
 	}
 	
