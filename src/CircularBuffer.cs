@@ -39,10 +39,10 @@ public class CircularBuffer<T> : IEnumerable<T> {
     IEnumerator IEnumerable.GetEnumerator() {
         if (m_type == TYPE.LIFO) {
             m_lifoEnumerator.Reset();
-            return (IEnumerator)m_lifoEnumerator;
+            return m_lifoEnumerator;
         }
 
-        return (IEnumerator)m_elements.GetEnumerator();
+        return m_elements.GetEnumerator();
     }
 
     public int Count {
@@ -86,10 +86,10 @@ public class CircularBuffer<T> : IEnumerable<T> {
 
         if (m_type == TYPE.LIFO) {
             m_lifoEnumerator.Reset();
-            return (IEnumerator<T>)m_lifoEnumerator;
+            return m_lifoEnumerator;
         }
 
-        return (IEnumerator<T>)m_elements.GetEnumerator();
+        return m_elements.GetEnumerator();
 
     }
 }

@@ -36,7 +36,7 @@ public class DataButton : MonoBehaviour {
 	private void RefreshButtonImage()
 	{
 		// Exactly one icon shows: the tick when collection is enabled, the cross when it is not.
-		m_tick.enabled = m_mainController.GameDataController.DataCollectionEnabled ? true : false;
-		m_cross.enabled = m_mainController.GameDataController.DataCollectionEnabled ? false : true;
+		m_tick.enabled = m_mainController.GameDataController.DataCollectionEnabled;
+		m_cross.enabled = !m_mainController.GameDataController.DataCollectionEnabled;
 	}
 }

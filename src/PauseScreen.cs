@@ -42,7 +42,7 @@ public class PauseScreen : MonoBehaviour, IGameScreen
 		m_mainController = mainController;
 		m_onShowMain = onShowMain;
 		// Registered once at setup; the handler reacts only while this panel is visible.
-		HardwareBackButton.RegisterListener(new HardwareBackButton.Pressed(this.OnHardwareBack));
+		HardwareBackButton.RegisterListener(OnHardwareBack);
 	}
 
 	public void Show(float time, float delay, Action onBackPressed = null)

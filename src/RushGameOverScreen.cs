@@ -56,7 +56,7 @@ public class RushGameOverScreen : MonoBehaviour, IGameScreen
 		m_gameplayController = mainController.GameplayController;
 		m_gameStatsController = mainController.GameStatsController;
 		m_onShowMain = onShowMain;
-		HardwareBackButton.RegisterListener(new HardwareBackButton.Pressed(this.OnHardwareBack));
+		HardwareBackButton.RegisterListener(OnHardwareBack);
 	}
 
 	public void Show(float time, float delay, Action onBackPressed = null)

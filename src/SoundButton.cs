@@ -37,7 +37,7 @@ public class SoundButton : MonoBehaviour
 
 	private void RefreshButtonImage()
 	{
-		m_on.enabled = m_mainController.GameDataController.AudioEnabled ? true : false;
-		m_off.enabled = m_mainController.GameDataController.AudioEnabled ? false : true;
+		m_on.enabled = m_mainController.GameDataController.AudioEnabled;
+		m_off.enabled = !m_mainController.GameDataController.AudioEnabled;
 	}
 }

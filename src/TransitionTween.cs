@@ -84,7 +84,7 @@ public class TransitionTween : MonoBehaviour
 			gameObject.transform.localPosition = m_outPosition;
 		}
 
-		TweenPosTo(m_inPosition, time, delay, new EventDelegate.Callback(OnTweenFinished));
+		TweenPosTo(m_inPosition, time, delay, OnTweenFinished);
 	}
 
 	private void TweenPosTo(Vector3 targetPos, float time, float delay, EventDelegate.Callback onFinished = null)
