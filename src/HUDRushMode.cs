@@ -58,9 +58,9 @@ public class HUDRushMode : MonoBehaviour, IGameScreen {
 		// slides back to.
 		m_addedTimeOutPos = AddedTimeRoot.transform.localPosition.y;
 		
-		// The added-time label text is fixed here at "+30" and is never updated from the amount
-		// actually granted.
-		AddedTimeLabel.text = "+" + 30.0f.ToString();
+		// The added-time label text is set once here from ADDED_TIME and is never updated from the
+		// amount actually granted.
+		AddedTimeLabel.text = "+" + RushLevelController.ADDED_TIME.ToString();
 		
 		HardwareBackButton.RegisterListener(OnHardwareBack); 
 		if (AndroidTV.IsCurrentPlatform()) 
