@@ -58,8 +58,7 @@ public class HUDRushMode : MonoBehaviour, IGameScreen {
 		// slides back to.
 		m_addedTimeOutPos = AddedTimeRoot.transform.localPosition.y;
 		
-		// The added-time label text is set once here from ADDED_TIME and is never updated from the
-		// amount actually granted.
+		// The added-time label text is set once here from ADDED_TIME, the time each gate adds.
 		AddedTimeLabel.text = "+" + RushLevelController.ADDED_TIME.ToString();
 		
 		HardwareBackButton.RegisterListener(OnHardwareBack); 
